@@ -1,0 +1,6 @@
+namespace Bmark.PluginSDK.DataModel
+{
+    public class Baseline
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Bmark.PluginSDK.Batch
+{
+    public class Call
+    {
+    }
+}

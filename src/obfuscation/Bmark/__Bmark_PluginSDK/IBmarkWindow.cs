@@ -1,0 +1,6 @@
+namespace Bmark.PluginSDK
+{
+    public interface IBmarkWindow
+    {
+    }
+}

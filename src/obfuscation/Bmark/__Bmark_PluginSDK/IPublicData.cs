@@ -1,0 +1,6 @@
+namespace Bmark.PluginSDK.DataModel
+{
+    public interface IPublicData
+    {
+    }
+}
