@@ -4,10 +4,7 @@ namespace Bmark.AppDomain
     using System.IO;
     using System.Reflection;
     using System.Runtime.CompilerServices;
-    using System.Security.Cryptography;
     using System.Threading;
-    using System.Windows;
-    using System.Windows.Controls;
     using Bmark.PluginSDK;
     using Bmark.PluginSDK.Batch;
     using Bmark.PluginSDK.DataModel;
@@ -161,7 +158,7 @@ namespace Bmark.AppDomain
 
         void IBmarkApplication.Unload()
         {
-            ((CylerioApplication)this).Unload();
+            Unload();
         }
 
         object IBmarkApplication.GetState(string key, object defaultValue)
