@@ -50,19 +50,19 @@ namespace Cylerio.Support
             CheckActivation();
         }
 
-        public void Notify(string s)
+        public void Notify(string message)
         {
-            MessageBox.Show(s, Product);
+            MessageBox.Show(message, Product);
         }
 
-        public bool NotifyAsk(string s)
+        public bool NotifyAsk(string message)
         {
-            return MessageBox.Show(s, Product, MessageBoxButton.YesNo) == MessageBoxResult.Yes;
+            return MessageBox.Show(message, Product, MessageBoxButton.YesNo) == MessageBoxResult.Yes;
         }
 
-        public void Invoke(ThreadStart t)
+        public void Invoke(ThreadStart threadStart)
         {
-            MainWindow.Dispatcher.Invoke(t);
+            MainWindow.Dispatcher.Invoke(threadStart);
         }
 
         public object GetState(string key, object defaultValue)
@@ -76,9 +76,9 @@ namespace Cylerio.Support
             state[key] = value;
         }
 
-        public void WriteLog(string s)
+        public void WriteLog(string message)
         {
-            Log.WriteLine(DateTime.Now + " " + s);
+            Log.WriteLine(DateTime.Now + " " + message);
             Log.Flush();
         }
 

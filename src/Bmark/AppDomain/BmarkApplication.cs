@@ -46,11 +46,11 @@ namespace Bmark.AppDomain
             }
         }
 
-        public void RequestDefaultResults(Baseline b)
+        public void RequestDefaultResults(Baseline baseline)
         {
             if (defaultResultsRequested != null)
             {
-                defaultResultsRequested(b, EventArgs.Empty);
+                defaultResultsRequested(baseline, EventArgs.Empty);
             }
         }
 
@@ -141,19 +141,19 @@ namespace Bmark.AppDomain
             }
         }
 
-        void IBmarkApplication.Invoke(ThreadStart t)
+        void IBmarkApplication.Invoke(ThreadStart threadStart)
         {
-            Invoke(t);
+            Invoke(threadStart);
         }
 
-        void IBmarkApplication.Notify(string s)
+        void IBmarkApplication.Notify(string message)
         {
-            Notify(s);
+            Notify(message);
         }
 
-        bool IBmarkApplication.NotifyAsk(string s)
+        bool IBmarkApplication.NotifyAsk(string message)
         {
-            return NotifyAsk(s);
+            return NotifyAsk(message);
         }
 
         void IBmarkApplication.Unload()
@@ -171,9 +171,9 @@ namespace Bmark.AppDomain
             SetState(key, value);
         }
 
-        void IBmarkApplication.WriteLog(string s)
+        void IBmarkApplication.WriteLog(string message)
         {
-            WriteLog(s);
+            WriteLog(message);
         }
 
         void IBmarkApplication.Deactivate()

@@ -16,11 +16,11 @@ namespace Bmark.PluginSDK
 
         string LocalPath { get; }
 
-        void Invoke(ThreadStart t);
+        void Invoke(ThreadStart threadStart);
 
-        void Notify(string s);
+        void Notify(string message);
 
-        bool NotifyAsk(string s);
+        bool NotifyAsk(string message);
 
         void Unload();
 
@@ -28,7 +28,7 @@ namespace Bmark.PluginSDK
 
         void SetState(string key, object value);
 
-        void WriteLog(string s);
+        void WriteLog(string message);
 
         void Deactivate();
 
